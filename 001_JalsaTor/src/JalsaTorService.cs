@@ -53,6 +53,8 @@ namespace JalsaTor
                Hostname = "localhost",
                Port = 6060
             });
+            Execute(null);
+            SpawnIterator("COG_X,COG_Y", GetVariable);
         }
 
         public IEnumerator<ITask> Execute(String txt) 

@@ -1,15 +1,11 @@
 using Microsoft.Ccr.Core;
 using JalsaTor;
 using JalsaTor.Proxy;
-using drive = Microsoft.Robotics.Services.Drive;
-using soap = Microsoft.Dss.Core.DsspHttp;
 using ds = Microsoft.Dss.Core;
-using dssp = Microsoft.Dss.Core.DsspHttp;
 using W3C.Soap;
 using Microsoft.Dss.Core.Attributes;
 using Microsoft.Dss.Core;
 using Microsoft.Dss.Core.Transforms;
-using submgr = Microsoft.Dss.Services.SubscriptionManager;
 using Microsoft.Dss.ServiceModel.DsspServiceBase;
 
 namespace Dss.Transforms.TransformJalsaTor
