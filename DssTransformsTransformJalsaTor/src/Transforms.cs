@@ -16,7 +16,7 @@ namespace Dss.Transforms.TransformJalsaTor
         /// <summary>
         /// Built once at type load and never replaced.
         /// </summary>
-        static JalsaTor.Proxy.JalsaTorState _cachedInstance0 = new JalsaTor.Proxy.JalsaTorState();
+        static JalsaTor.Proxy.JalsaTorState _cachedProxyInstance = new JalsaTor.Proxy.JalsaTorState();
         static JalsaTor.JalsaTorState _cachedInstance = new JalsaTor.JalsaTorState();
         static Transforms()
         {
@@ -42,7 +42,7 @@ namespace Dss.Transforms.TransformJalsaTor
         
         public static object JalsaTor_JalsaTorState_TO_JalsaTor_Proxy_JalsaTorState(object transformFrom)
         {
-            return _cachedInstance0;
+            return _cachedProxyInstance;
         }
     }
 }
